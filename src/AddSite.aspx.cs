@@ -218,9 +218,9 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                 SiteFolders = bnbll.GetDir(node.ParentID, "");
                 if (SiteFolders.EndsWith("\\"))
                     SiteFolders = SiteFolders.Substring(0, SiteFolders.Length - 1);
-                string AppPath = Server.MapPath("\\Site\\" + SiteFolders);//配置文件生成路径
+                string AppPath = Server.MapPath("/Site/" + SiteFolders);//配置文件生成路径
                 System.Xml.XmlDocument siteXMLDoc = new System.Xml.XmlDocument();
-                siteXMLDoc.Load(Server.MapPath("\\Config\\Site.config"));
+                siteXMLDoc.Load(Server.MapPath("/Config/Site.config"));
                 System.Xml.XmlNodeList node2 = siteXMLDoc.SelectSingleNode("SiteConfig").ChildNodes;
                 foreach (XmlNode xn in node2)
                 {
@@ -250,7 +250,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                     }
                 }
                 XmlDocument waterConfigXmlDoc = new XmlDocument();
-                waterConfigXmlDoc.Load(Server.MapPath("\\Config\\WaterConfig.config"));
+                waterConfigXmlDoc.Load(Server.MapPath("/Config/WaterConfig.config"));
                 XmlElement rootElem = siteXMLDoc.DocumentElement;
                 XmlNode nodes = waterConfigXmlDoc.SelectSingleNode("WaterModuleConfig").SelectSingleNode("WaterConfig");
                 XmlNode nu = siteXMLDoc.ImportNode(nodes, true);
@@ -362,20 +362,20 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                         string oldpath = "";
                         if (node.ParentID == 0)
                         {
-                            oldpath = Server.MapPath(bnbll.GetDir(nodeinfo.ParentID, "") + "\\" + nodeinfo.NodeDir);
-                            AppPath = Server.MapPath(bnbll.GetDir(node.ParentID, "")+node.NodeDir);
+                            oldpath = Server.MapPath("/Site" + bnbll.GetDir(nodeinfo.ParentID, "") + "/" + nodeinfo.NodeDir);
+                            AppPath = Server.MapPath("/Site/" + bnbll.GetDir(node.ParentID, "")+node.NodeDir);
                         }
                         else
                         {
-                            oldpath = Server.MapPath(bnbll.GetDir(nodeinfo.ParentID, "") + "\\" + nodeinfo.NodeDir);
-                            AppPath = Server.MapPath(bnbll.GetDir(node.ParentID, "")+ "\\" +node.NodeDir);
+                            oldpath = Server.MapPath("/Site" + bnbll.GetDir(nodeinfo.ParentID, "") + "/" + nodeinfo.NodeDir);
+                            AppPath = Server.MapPath("/Site" + bnbll.GetDir(node.ParentID, "")+ "/" +node.NodeDir);
                         }
 
-                        if (!EvreTix.Common.FileSystemObject.IsExist(oldpath, EvreTix.Common.FsoMethod.Folder))
+                        if (EvreTix.Common.FileSystemObject.IsExist(oldpath, EvreTix.Common.FsoMethod.Folder))
                         {
-                            if (!EvreTix.Common.FileSystemObject.IsExist(Server.MapPath(bnbll.GetDir(node.ParentID, "")), EvreTix.Common.FsoMethod.Folder))
+                            if (!EvreTix.Common.FileSystemObject.IsExist(Server.MapPath("/Site" + bnbll.GetDir(node.ParentID, "")), EvreTix.Common.FsoMethod.Folder))
                             {
-                                EvreTix.Common.FileSystemObject.Create(Server.MapPath(bnbll.GetDir(node.ParentID, "")), EvreTix.Common.FsoMethod.Folder);
+                                EvreTix.Common.FileSystemObject.Create(Server.MapPath("/Site" + bnbll.GetDir(node.ParentID, "")), EvreTix.Common.FsoMethod.Folder);
                             }
                             EvreTix.Common.FileSystemObject.Move(oldpath, AppPath, EvreTix.Common.FsoMethod.Folder);
                         }

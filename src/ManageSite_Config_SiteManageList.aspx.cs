@@ -42,7 +42,7 @@ public class ManageSite_Config_SiteManageList : System.Web.UI.Page
         int modeid = DataConverter.CLng(bnbll.GetNodeXML(nodeid).ContentModel);
         string NodeDir = bnbll.GetNodeXML(nodeid).NodeDir;
 
-        string str1 = Server.MapPath("../../site/" + NodeDir);
+        string str1 = Server.MapPath("../../Site" + bnbll.GetDir(nodeid, ""));
         FileSystemObject.Delete(str1, FsoMethod.Folder);
 
         bnbll.DelNode(nodeid);

@@ -69,8 +69,10 @@ namespace EvreTix.Common
             File.Copy(src, dst, true);
         }
 
+        /// <summary>Copies the folder with all it holds; '\' in the paths is taken as the separator, since MONO_IOMAP does not map it in listings.</summary>
         public static void CopyDirectory(string src, string dst)
         {
+            src = src.Replace('\\', Path.DirectorySeparatorChar);
             Directory.CreateDirectory(dst);
             foreach (string file in Directory.GetFiles(src))
             {
