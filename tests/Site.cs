@@ -15,7 +15,7 @@ public sealed class Site : IDisposable
 
     public Site()
     {
-        foreach (string file in Run("git", "ls-files web", Repo).Split('\n', StringSplitOptions.RemoveEmptyEntries))
+        foreach (string file in Run("git", new[] { "ls-files", "web" }, Repo).Split('\n', StringSplitOptions.RemoveEmptyEntries))
         {
             string dst = Path.Combine(Root, file.Substring(4));
             Directory.CreateDirectory(Path.GetDirectoryName(dst));
@@ -48,11 +48,9 @@ public sealed class Site : IDisposable
     public string NodeId(string siteFolder) =>
         Regex.Match(File.ReadAllText(Path.Combine(Root, "Site", siteFolder, "web.config")), "NodeID\" value=\"(\\d+)").Groups[1].Value;
 
-    static string Run(string file, object args, string dir = null)
+    static string Run(string file, string[] args, string dir = "")
     {
-        var info = args is string s ? new ProcessStartInfo(file, s) : new ProcessStartInfo(file, (string[])args);
-        info.RedirectStandardOutput = true;
-        info.WorkingDirectory = dir ?? "";
+        var info = new ProcessStartInfo(file, args) { RedirectStandardOutput = true, WorkingDirectory = dir };
         using Process p = Process.Start(info);
         string output = p.StandardOutput.ReadToEnd();
         p.WaitForExit();

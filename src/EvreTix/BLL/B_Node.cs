@@ -79,12 +79,17 @@ namespace EvreTix.BLL
         /// <summary>Deletes the node and the nodes below it.</summary>
         public void DelNode(int nodeId)
         {
-            foreach (DataRow dr in LoadCache().Select("ParentID=" + nodeId))
+            DelNodeRows(LoadCache(), nodeId);
+            GetCreateAllListXML();
+        }
+
+        private static void DelNodeRows(DataTable all, int nodeId)
+        {
+            foreach (DataRow dr in all.Select("ParentID=" + nodeId))
             {
-                DelNode(Convert.ToInt32(dr["NodeID"]));
+                DelNodeRows(all, Convert.ToInt32(dr["NodeID"]));
             }
             DBHelper.Scalar("delete from Node where NodeID=@p0", nodeId);
-            GetCreateAllListXML();
         }
 
         /// <summary>True when a site of that name stands under that parent.</summary>
