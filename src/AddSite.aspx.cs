@@ -175,7 +175,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
             if (Request.QueryString["ID"] == null)
             {
                 //判断文件夹是否已经存在
-                if (System.IO.Directory.Exists(Server.MapPath("/Site/" + txtFileName.Text)))
+                if (System.IO.Directory.Exists(Server.MapPath("/Site" + bnbll.GetDir(DataConverter.CLng(ddlSite.SelectedValue), "") + "/" + txtFileName.Text)))
                 {
                     function.JsAlert("文件夹已存在！请重新输入存放文件夹名！");
                     flag = false;
@@ -665,7 +665,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
     }
     protected void txtFileName_TextChanged(object sender, EventArgs e)
     {
-        if (EvreTix.Common.FileSystemObject.IsExist(Server.MapPath("/Site/" + txtFileName.Text), EvreTix.Common.FsoMethod.Folder))
+        if (EvreTix.Common.FileSystemObject.IsExist(Server.MapPath("/Site" + bnbll.GetDir(DataConverter.CLng(ddlSite.SelectedValue), "") + "/" + txtFileName.Text), EvreTix.Common.FsoMethod.Folder))
         {
             Label1.Text = "文件夹已存在！请重新输入存放文件夹名！";
         }

@@ -45,7 +45,7 @@ public class ManageSite_Config_Watermark : System.Web.UI.Page
                     XmlDocument xd = new XmlDocument();
                     xd.LoadXml(mnode.SiteConfige);
                     XmlNodeList xnl = xd.SelectNodes(@"SiteConfig");
-                    Isuse.SelectedValue = "true"; ;
+                    Isuse.SelectedValue = function.GetXmlNode(xnl, "IsUsed");
                     iwidth.Text = function.GetXmlNode(xnl, "imageWidth");
                     iheight.Text = function.GetXmlNode(xnl, "imageHeigh");
                     RadioButtonList1.SelectedValue = function.GetXmlNode(xnl, "WaterClassType");

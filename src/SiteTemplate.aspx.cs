@@ -1,6 +1,6 @@
 /*
  * Lists the files and folders of the Template folder under the application's physical path in the
- * repFile repeater, after an admin login check on the first request. Choosing the first option of
+ * repFile repeater on the first request, after an admin login check on every request. Choosing the first option of
  * RadioButtonList1 rebinds the listing and shows tableFile, and any other option hides it.
  */
 using System;
@@ -18,10 +18,10 @@ public partial class ManageSite_Config_SiteTemplate : System.Web.UI.Page
     protected string ParentDir = string.Empty;//上一级目录
     protected void Page_Load(object sender, EventArgs e)
     {
+        EvreTix.BLL.B_Admin ba = new EvreTix.BLL.B_Admin();
+        ba.CheckIsLogin();
         if (!this.Page.IsPostBack)
         {
-            EvreTix.BLL.B_Admin ba = new EvreTix.BLL.B_Admin();
-            ba.CheckIsLogin();
             string path = "/Template";
             string absPath = Request.PhysicalApplicationPath + path + "/";
             Bind(absPath);

@@ -43,6 +43,11 @@ public class PagesTests : IClassFixture<Site>
         Assert.Matches("<td>Default</td>\\s*<td>文件夹</td>\\s*<td>\\d+ B</td>", b.Html);
         b.Post("RadioButtonList1", "0", "__EVENTTARGET", "RadioButtonList1$1");
         Assert.DoesNotContain("<td>Default</td>", b.Html);
+
+        var stranger = new Browser(site) { Html = b.Html, Url = b.Url };
+        stranger.Post("RadioButtonList1", "1", "__EVENTTARGET", "RadioButtonList1$0");
+        Assert.EndsWith("/ManageSite/Login.aspx", stranger.Url.AbsolutePath);
+        Assert.DoesNotContain("<td>Default</td>", stranger.Html);
     }
 
     [Fact]
@@ -81,8 +86,14 @@ public class PagesTests : IClassFixture<Site>
         Assert.Matches(">Music</a>", ed.Get(Config + "SiteManageList.aspx"));
         Assert.Single(Regex.Matches(ed.Html, "SiteNavigation.aspx"));
 
+        Assert.Equal("频道添加成功！", AddSite(b, site.NodeId("music"), "Jazz", "jazz"));
+        Assert.Equal("文件夹已存在！请重新输入存放文件夹名！", AddSite(b, site.NodeId("music"), "Blues", "jazz"));
+        Assert.Equal(site.Sql("select NodeID from Node where NodeName='Jazz'"), site.NodeId("music/jazz"));
+
         b.Get(Config + "AddSite.aspx?page=1");
         b.Post("txtFileName", "music", "__EVENTTARGET", "txtFileName");
+        Assert.Matches("<span id=\"Label1\"[^>]*>文件夹已存在", b.Html);
+        b.Post("ddlSite", site.NodeId("music"), "txtFileName", "jazz", "__EVENTTARGET", "txtFileName");
         Assert.Matches("<span id=\"Label1\"[^>]*>文件夹已存在", b.Html);
     }
 
@@ -154,6 +165,9 @@ public class PagesTests : IClassFixture<Site>
         Assert.Equal(("2", "Hi", "黑体", "10"), (b.Selected("waterType"), b.Value("waterWord"), b.Selected("WordType"), b.Selected("localP")));
         b.Post("Isuse", "false", "__EVENTTARGET", "Isuse$1");
         Assert.DoesNotContain("iwidth", b.Html);
+        b.Post("Submit", "x");
+        b.Get(Config + "Watermark.aspx" + nid);
+        Assert.Equal("false", b.Selected("Isuse"));
 
         b.Get(Config + "Ationcreate.aspx");
         Assert.Equal("", b.Value("txtCatalog"));
