@@ -399,7 +399,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
         {
             b = false;
         }
-        else if (buser.IsExit(UserName))//判断是否存在前台用户
+        else if (buser.IsExist(UserName))//判断是否存在前台用户
         {
             b = false;
         }

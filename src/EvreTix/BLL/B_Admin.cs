@@ -44,7 +44,7 @@ namespace EvreTix.BLL
         }
 
         /// <summary>Refuses a session whose admin, not allowed several logins, has signed in again elsewhere since.</summary>
-        public void CheckMulitLogin()
+        public void CheckMultiLogin()
         {
             CheckIsLogin();
             M_AdminInfo info = GetAdminLogin();

@@ -33,7 +33,7 @@ namespace EvreTix.WebSite.Manage.Config
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            badmin.CheckMulitLogin();
+            badmin.CheckMultiLogin();
             // Without the SiteConfig permission an error message is written through the shared
             // helper.
             if (!badmin.ChkPermissions("SiteConfig"))
