@@ -17,7 +17,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
     B_Node bnbll = new B_Node();
     B_Model bmbll = new B_Model();
     protected string type = "添加";
-    B_ModelField cc = new B_ModelField();
+    B_ModelField bmfbll = new B_ModelField();
     B_Label blbll = new B_Label();
     protected int themeID;
     protected void Page_Load(object sender, EventArgs e)
@@ -51,15 +51,15 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                     {
                         if (DataConverter.CLng(dt.Rows[j]["NodeID"]) != 0)
                         {
-                            bool sign = true;
+                            bool isNew = true;
                             for (int k = 0; k < nodeIDsTable.Rows.Count; k++)
                             {
                                 if (dt.Rows[j]["NodeID"].Equals(nodeIDsTable.Rows[k]["NodeID"]))
                                 {
-                                    sign = false;
+                                    isNew = false;
                                 }
                             }
-                            if (sign)
+                            if (isNew)
                             {
                                 nodeIDsTable.ImportRow(dt.Rows[j]);
                             }
@@ -221,8 +221,8 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                 string AppPath = Server.MapPath("/Site/" + SiteFolders);//配置文件生成路径
                 System.Xml.XmlDocument siteXMLDoc = new System.Xml.XmlDocument();
                 siteXMLDoc.Load(Server.MapPath("/Config/Site.config"));
-                System.Xml.XmlNodeList node2 = siteXMLDoc.SelectSingleNode("SiteConfig").ChildNodes;
-                foreach (XmlNode xn in node2)
+                System.Xml.XmlNodeList siteConfigNodes = siteXMLDoc.SelectSingleNode("SiteConfig").ChildNodes;
+                foreach (XmlNode xn in siteConfigNodes)
                 {
                     XmlElement xe = (XmlElement)xn;
                     switch (xe.Name)
@@ -230,7 +230,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                         case "SiteInfo":
                             UpXml(xe, "SiteName", txtSite.Text);
                             UpXml(xe, "SiteTitle", txtSite.Text);
-                            string SiteUrl = EvreTix.Common.function.GetXmlNode(node2, "SiteUrl");
+                            string SiteUrl = EvreTix.Common.function.GetXmlNode(siteConfigNodes, "SiteUrl");
                             if (!SiteUrl.EndsWith("/") && !SiteUrl.EndsWith("\\"))
                             {
                                 SiteUrl += "/";
@@ -252,9 +252,9 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                 XmlDocument waterConfigXmlDoc = new XmlDocument();
                 waterConfigXmlDoc.Load(Server.MapPath("/Config/WaterConfig.config"));
                 XmlElement rootElem = siteXMLDoc.DocumentElement;
-                XmlNode nodes = waterConfigXmlDoc.SelectSingleNode("WaterModuleConfig").SelectSingleNode("WaterConfig");
-                XmlNode nu = siteXMLDoc.ImportNode(nodes, true);
-                rootElem.AppendChild(nu);
+                XmlNode waterConfigNode = waterConfigXmlDoc.SelectSingleNode("WaterModuleConfig").SelectSingleNode("WaterConfig");
+                XmlNode importedWaterConfig = siteXMLDoc.ImportNode(waterConfigNode, true);
+                rootElem.AppendChild(importedWaterConfig);
                 node.SiteConfige = rootElem.OuterXml;
 
                 if (Request.QueryString["ID"] == null)
@@ -326,12 +326,12 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                 else
                 {
                     node.NodeID = DataConverter.CLng(ViewState["NodeID"]);
-                    string Prames = " * ";
-                    string Tablename = " AdminType=2 and (ManageNode like '%," + node.NodeID +
+                    string fields = " * ";
+                    string condition = " AdminType=2 and (ManageNode like '%," + node.NodeID +
                                        ",%' or ManageNode like '" + node.NodeID +
                                        ",%' or ManageNode like '%," + node.NodeID +"' or ManageNode='" + node.NodeID + "')";
                     //记录该栏目管理员的Node列表
-                    DataTable AdminNodeList= B_Admin.GetAdminSelect(Prames, Tablename, "");
+                    DataTable AdminNodeList= B_Admin.GetAdminSelect(fields, condition, "");
                     if (AdminNodeList != null && AdminNodeList.Rows.Count > 0)
                     {
                         for (int i = 0; i < AdminNodeList.Rows.Count; i++)
@@ -572,7 +572,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                 int nt = EvreTix.Common.DataConverter.CLng(T[3]);
                 nt++;
                 tn = T[0] + "_" + T[1] + "_" + T[2] + "_" + nt;
-                tn = GetTable(tn); //递销继续查找
+                tn = GetTable(tn); //递归继续查找
             }
             else
             {
@@ -644,10 +644,10 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
     {
         if (RadioButtonList1.SelectedValue == "1")
         {
-            string tempalteID = Request.Form["selectRad"] + "";
-            if (!string.IsNullOrEmpty(tempalteID))
+            string templateID = Request.Form["selectRad"] + "";
+            if (!string.IsNullOrEmpty(templateID))
             {
-                ViewState["Tid"] = tempalteID;
+                ViewState["Tid"] = templateID;
                 
                 MultiView1.ActiveViewIndex = 1;
             }

@@ -83,11 +83,11 @@ public class ManageSite_Config_Ationupload : System.Web.UI.Page
                 xd.LoadXml(mnode.SiteConfige);
                 XmlNodeList xnl = xd.SelectNodes(@"SiteConfig");
                 function.UpXmlNode(xnl, "UploadDir", UploadDirectoryName.Text);
-                function.UpXmlNode(xnl, "UploadPicExts", sub(hfImage.Value));
+                function.UpXmlNode(xnl, "UploadPicExts", TrimLastSeparator(hfImage.Value));
                 function.UpXmlNode(xnl, "UploadPicMaxSize", UploadImageTypeMaxSize.Text);
-                function.UpXmlNode(xnl, "UploadMdaExts",  sub(hfMedia.Value));
+                function.UpXmlNode(xnl, "UploadMdaExts",  TrimLastSeparator(hfMedia.Value));
                 function.UpXmlNode(xnl, "UploadMdaMaxSize", UploadMediaTypeMaxSize.Text);
-                function.UpXmlNode(xnl, "UploadFileExts", sub(hfFile.Value));
+                function.UpXmlNode(xnl, "UploadFileExts", TrimLastSeparator(hfFile.Value));
                 function.UpXmlNode(xnl, "UploadFileMaxSize", UploadFileTypeMaxSize.Text);
 
                 mnode.SiteConfige = xd.OuterXml;
@@ -97,13 +97,13 @@ public class ManageSite_Config_Ationupload : System.Web.UI.Page
 
         }
     }
-    private string sub(string upe)
+    private string TrimLastSeparator(string exts)
     {
-        if (upe.EndsWith("|"))
+        if (exts.EndsWith("|"))
         {
-            upe = upe.Substring(0, upe.Length - 1);
+            exts = exts.Substring(0, exts.Length - 1);
         }
-        return upe;
+        return exts;
     }
     private void GetItem(string str,ListBox lb)
     {

@@ -18,7 +18,7 @@ public class ManageSite_Config_SiteManageList : System.Web.UI.Page
     B_Admin babll = new B_Admin();
     B_Node bnbll = new B_Node();
     B_Model bmbll = new B_Model();
-    protected bool b = true;
+    protected bool canDelete = true;
     protected void Page_Load(object sender, EventArgs e)
     {
         babll.CheckIsLogin();
@@ -26,7 +26,7 @@ public class ManageSite_Config_SiteManageList : System.Web.UI.Page
         {
             if (babll.GetAdminLogin().AdminType != 1)
             {
-                b = false;
+                canDelete = false;
             }
             bind();
         }
@@ -35,39 +35,39 @@ public class ManageSite_Config_SiteManageList : System.Web.UI.Page
     protected void LinkButton1_Click(object sender, EventArgs e)
     {
         LinkButton lk = (LinkButton)sender;
-        GridViewRow gv = (GridViewRow)lk.NamingContainer;
+        GridViewRow row = (GridViewRow)lk.NamingContainer;
 
 
-        int nodeid = DataConverter.CLng(gvSiteList.DataKeys[gv.RowIndex].Value.ToString());
-        int modeid = DataConverter.CLng(bnbll.GetNodeXML(nodeid).ContentModel);
+        int nodeid = DataConverter.CLng(gvSiteList.DataKeys[row.RowIndex].Value.ToString());
+        int modelid = DataConverter.CLng(bnbll.GetNodeXML(nodeid).ContentModel);
         string NodeDir = bnbll.GetNodeXML(nodeid).NodeDir;
 
-        string str1 = Server.MapPath("../../Site" + bnbll.GetDir(nodeid, ""));
-        FileSystemObject.Delete(str1, FsoMethod.Folder);
+        string siteDir = Server.MapPath("../../Site" + bnbll.GetDir(nodeid, ""));
+        FileSystemObject.Delete(siteDir, FsoMethod.Folder);
 
         bnbll.DelNode(nodeid);
-        bmbll.DelModel(modeid);
+        bmbll.DelModel(modelid);
 
         DataTable dt = B_Admin.GetAdminSelect(" * ", " AdminType=2 and (ManageNode like '%," + nodeid + ",%' or ManageNode like '" + nodeid + ",%' or ManageNode like '%," + nodeid + "' or ManageNode='" + nodeid + "')", "");
         if (dt != null && dt.Rows.Count > 0)
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                M_AdminInfo mim = B_Admin.GetAdminByAdminId(DataConverter.CLng(dt.Rows[i]["AdminID"] + ""));
-                if (!string.IsNullOrEmpty(mim.ManageNode))
+                M_AdminInfo minfo = B_Admin.GetAdminByAdminId(DataConverter.CLng(dt.Rows[i]["AdminID"] + ""));
+                if (!string.IsNullOrEmpty(minfo.ManageNode))
                 {
-                    string[] mana = mim.ManageNode.Split(',');
+                    string[] manageNodes = minfo.ManageNode.Split(',');
                     StringBuilder sb = new StringBuilder();
-                    for (int j = 0; j < mana.Length; j++)
+                    for (int j = 0; j < manageNodes.Length; j++)
                     {
-                        if (mana[j] != nodeid + "")
+                        if (manageNodes[j] != nodeid + "")
                         {
-                            StringHelper.AppendString(sb, mana[j]);
+                            StringHelper.AppendString(sb, manageNodes[j]);
                         }
                     }
-                    mim.ManageNode = sb.ToString();
+                    minfo.ManageNode = sb.ToString();
                 }
-                B_Admin.Update(mim);
+                B_Admin.Update(minfo);
             }
         }
         Response.Write("<script>location.href='SiteManageList.aspx'</script>");
@@ -105,16 +105,16 @@ public class ManageSite_Config_SiteManageList : System.Web.UI.Page
             {
                 if (DataConverter.CLng(dtable.Rows[j]["NodeID"]) != 0)
                 {
-                    bool k = true;
+                    bool isNew = true;
                     for (int n = 0; n < dt.Rows.Count; n++)
                     {
                         if (dtable.Rows[j]["NodeID"].Equals(dt.Rows[n]["NodeID"]))
                         {
-                            k = false;
+                            isNew = false;
                         }
 
                     }
-                    if (k == true)
+                    if (isNew == true)
                     {
                         dt.ImportRow(dtable.Rows[j]);
                     }

@@ -13,7 +13,7 @@
             <asp:BoundField DataField="AddTime" HeaderText="添加时间" />
             <asp:TemplateField HeaderText="操作"><ItemTemplate>
                 <a href="AddSite.aspx?ID=<%# Eval("NodeID") %>">修改</a>
-                <asp:LinkButton ID="LinkButton1" runat="server" OnClick="LinkButton1_Click" Visible="<%# b %>"
+                <asp:LinkButton ID="LinkButton1" runat="server" OnClick="LinkButton1_Click" Visible="<%# canDelete %>"
                     OnClientClick="return confirm('确定要删除此频道吗？');">删除</asp:LinkButton>
             </ItemTemplate></asp:TemplateField>
         </Columns>
