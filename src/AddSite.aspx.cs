@@ -103,7 +103,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
             {
                 type = "修改";
                 btnNext2.Text = "修 改";
-                EvreTix.Model.M_Node nodeinfo = bnbll.GetNodeXML(DataConverter.CLng(Request.QueryString["ID"].ToString()));
+                EvreTix.Model.M_Node nodeinfo = bnbll.GetNodeXML(DataConverter.CLng(Request.QueryString["ID"]));
                 ddlSite.SelectedValue = nodeinfo.ParentID.ToString();
                 txtFileName.Text = nodeinfo.NodeDir;
                 txtFileName.Enabled = false;
@@ -214,8 +214,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
                 node.AuditNodeList = "";
                 node.ParentID = DataConverter.CLng(ddlSite.SelectedValue);
                 node.Depth = bnbll.GetDepth(DataConverter.CLng(ddlSite.SelectedValue));
-                string SiteFolders = "";
-                SiteFolders = bnbll.GetDir(node.ParentID, "");
+                string SiteFolders = bnbll.GetDir(node.ParentID, "");
                 if (SiteFolders.EndsWith("\\"))
                     SiteFolders = SiteFolders.Substring(0, SiteFolders.Length - 1);
                 string AppPath = Server.MapPath("/Site/" + SiteFolders);//配置文件生成路径
@@ -491,8 +490,7 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
     private void UpXml(System.Xml.XmlElement xe, string NodeName, string NodeValue)
     {
 
-        XmlNodeList node2 = xe.ChildNodes;
-        foreach (XmlNode xn in node2)
+        foreach (XmlNode xn in xe.ChildNodes)
         {
 
             XmlElement xe1 = (XmlElement)xn;
@@ -535,8 +533,8 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
         byte[] array = System.Text.Encoding.Default.GetBytes(cn);
         if (array.Length > 1)
         {
-            int i = (int)(array[0]);
-            int j = (int)(array[1]);
+            int i = array[0];
+            int j = array[1];
             int k = (i << 8) + j;
             int[] t1 = new int[]{45217,45253,45761,46318,46826,47010,47297,47614,48119
                 ,48119,49062,49324,49896,50371,50614,50622,50906,51387,51446,52218,52698,52698
@@ -587,7 +585,6 @@ public partial class ManageSite_Config_AddSite : System.Web.UI.Page
     }
     protected void rblType_SelectedIndexChanged(object sender, EventArgs e)
     {
-        EvreTix.BLL.B_Role rl = new EvreTix.BLL.B_Role();
         if (rblType.SelectedValue == "0")
         {
             this.addAdmin.Visible = false;

@@ -108,8 +108,7 @@ public class ManageSite_Config_Ationupload : System.Web.UI.Page
     private void GetItem(string str,ListBox lb)
     {
 
-        string s = str;
-        string[] data = s.Split('|');
+        string[] data = str.Split('|');
         for (int i = 0; i < data.Length; i++)
         {
             lb.Items.Add(new ListItem(data[i],data[i]));

@@ -40,7 +40,6 @@ public class ManageSite_Config_SiteManageList : System.Web.UI.Page
 
         int nodeid = DataConverter.CLng(gvSiteList.DataKeys[row.RowIndex].Value.ToString());
         int modelid = DataConverter.CLng(bnbll.GetNodeXML(nodeid).ContentModel);
-        string NodeDir = bnbll.GetNodeXML(nodeid).NodeDir;
 
         string siteDir = Server.MapPath("../../Site" + bnbll.GetDir(nodeid, ""));
         FileSystemObject.Delete(siteDir, FsoMethod.Folder);
